@@ -49,7 +49,7 @@ namespace SimulationObjectSiemensS7_PLC_UpdateStep
                 while (Process.GetProcessesByName(args[0]).Length != 0)
                 {
                     Process[] MyProcs = Process.GetProcessesByName(args[0]);
-                    for (int i=1; i<MyProcs.Length; i++)
+                    for (int i=0; i<MyProcs.Length; i++)
                     {
                         MyProcs[i].Kill();
                     }
