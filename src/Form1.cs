@@ -60,6 +60,8 @@ namespace SimulationObjectSiemensS7_PLC_UpdateStep
 
                 string executableName = args[1] + "\\" + args[0] + ".exe";
                 lb.Items.Add("Запуск удаления старого ехе-шника!");
+                // A missing or locked downloaded file throws here, while the old file still stands.
+                File.OpenRead(args[2]).Close();
                 // The old file must be gone first because File.Move throws when the destination
                 // already exists.
                 if (File.Exists(executableName) == true)
@@ -76,13 +78,14 @@ namespace SimulationObjectSiemensS7_PLC_UpdateStep
                 RegistryKey RegCU = Microsoft.Win32.Registry.CurrentUser;
                 // The key is opened once read-only to test that it exists. A missing key or value
                 // is reported and the update carries on.
-                if (RegCU.OpenSubKey(args[4]) == null)
+                if ((RegCU = RegCU.OpenSubKey(args[4])) == null)
                 {
                     MessageBox.Show("Версию в реестре изменить не удалось!!!!!!");
                     lb.Items.Add("Исправить версию в реестре не удалось");
                 }
                 else
                 {
+                    RegCU.Close();
                     RegCU = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(args[4],
                            RegistryKeyPermissionCheck.ReadWriteSubTree,
                            System.Security.AccessControl.RegistryRights.FullControl);
@@ -97,6 +100,7 @@ namespace SimulationObjectSiemensS7_PLC_UpdateStep
                         RegCU.SetValue("Ver", args[3]);
                         lb.Items.Add("Версию в реестре исправили");
                     }
+                    RegCU.Close();
                 }
                 lb.Items.Add("----------");
 
@@ -105,13 +109,14 @@ namespace SimulationObjectSiemensS7_PLC_UpdateStep
                 string key = args[5] + " " + args[6];
                 // Opening for writing under LocalMachine needs elevated rights, and a denial
                 // throws into the catch below.
-                if (RegLM.OpenSubKey(key) == null)
+                if ((RegLM = RegLM.OpenSubKey(key)) == null)
                 {
                     MessageBox.Show("Версию в реестре изменить не удалось!!!!!!");
                     lb.Items.Add("Исправить версию в реестре не удалось");
                 }
                 else
                 {
+                    RegLM.Close();
                     RegLM = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key,
                            RegistryKeyPermissionCheck.ReadWriteSubTree,
                            System.Security.AccessControl.RegistryRights.FullControl);
@@ -137,6 +142,7 @@ namespace SimulationObjectSiemensS7_PLC_UpdateStep
                         RegLM.SetValue("DisplayName", args[0] + " " + args[7]);
                         lb.Items.Add("DisplayName Uninstall в реестре исправили");
                     }
+                    RegLM.Close();
                 }
                 lb.Items.Add("----------");
 

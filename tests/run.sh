@@ -60,7 +60,7 @@ check "missing Ver and HKLM key" '[ $exited$boxes = 12 ]' '[ -z "$(val $cu Ver)"
   'cmp -s $T/new $T/inst/Sim.exe' '[ -e $T/started ]'
 
 setup; key $cu Ver 1.0; key "$lm" DisplayVersion 1.0 DisplayName 'Sim 1.0'; rm $T/dl/new; update
-check "missing downloaded file" '[ $exited$boxes = 11 ]' '[ "$(val $cu Ver)" = 1.0 ]' \
+check "missing downloaded file" '[ $exited$boxes = 11 ]' 'grep -sqx old $T/inst/Sim.exe' '[ "$(val $cu Ver)" = 1.0 ]' \
   '[ "$(val "$lm" DisplayVersion)" = 1.0 ]' '[ ! -e $T/started ]'
 
 echo "$passed passed, $failed failed"
